@@ -8,11 +8,15 @@ namespace Quatemex.ActiveDirectory.Requests
     public class IsUserAuthenticatedRequestHandler : IRequestHandler<IsUserAuthenticatedRequest, bool>
     {
         /// <summary>
-        /// This runs synchronously. False means the credentials were rejected. Connection failures
-        /// surface as exceptions.
+        /// This runs synchronously. False means the credentials were rejected or a name or password
+        /// is missing. Connection failures surface as exceptions.
         /// </summary>
         public Task<bool> Handle(IsUserAuthenticatedRequest request, CancellationToken token)
         {
+            // Without both, ValidateCredentials would check the context's own identity instead.
+            if (string.IsNullOrEmpty(request.Username) || string.IsNullOrEmpty(request.Password))
+                return Task.FromResult(false);
+
             return Task.FromResult(
                 request.Context.ValidateCredentials(request.Username, request.Password));
         }

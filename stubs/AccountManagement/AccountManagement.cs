@@ -27,6 +27,11 @@ namespace System.DirectoryServices.AccountManagement
 
         public bool ValidateCredentials(string userName, string password)
         {
+            // With neither a name nor a password, the context's own identity (the process's, as no
+            // credentials are given to this constructor) is validated, and this stand-in takes it as valid.
+            if (userName == null && password == null)
+                return true;
+
             return Directory.OfType<UserPrincipal>().Any(user => user.Enabled == true &&
                 string.Equals(user.SamAccountName, userName, StringComparison.OrdinalIgnoreCase) &&
                 user.Password == password);

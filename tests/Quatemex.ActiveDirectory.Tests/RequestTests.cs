@@ -100,6 +100,7 @@ namespace Quatemex.ActiveDirectory.Tests
 
             Assert.True(await _mediator.Send(new IsUserAuthenticatedRequest("alice", "Secret1!", _context)));
             Assert.False(await _mediator.Send(new IsUserAuthenticatedRequest("alice", "wrong", _context)));
+            Assert.False(await _mediator.Send(new IsUserAuthenticatedRequest(null, null, _context)));
         }
 
         private async Task<(GroupPrincipal, UserPrincipal)> AddGroupAndUser()
