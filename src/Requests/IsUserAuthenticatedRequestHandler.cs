@@ -13,7 +13,8 @@ namespace Quatemex.ActiveDirectory.Requests
         /// </summary>
         public Task<bool> Handle(IsUserAuthenticatedRequest request, CancellationToken token)
         {
-            // Without both, ValidateCredentials would check the context's own identity instead.
+            // With neither, ValidateCredentials checks the context's own identity; with a blank password,
+            // a bind can succeed without checking anyone's credentials.
             if (string.IsNullOrEmpty(request.Username) || string.IsNullOrEmpty(request.Password))
                 return Task.FromResult(false);
 
