@@ -11,7 +11,7 @@ namespace Quatemex.ActiveDirectory.Requests
     {
         public AddUserToGroupRequest(GroupPrincipal group, UserPrincipal user)
         {
-            Group = @group;
+            Group = group;
             User = user;
         }
 
